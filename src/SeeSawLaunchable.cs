@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component: only objects with it are seen by a SeeSawSeat.
+/// </summary>
+public class SeeSawLaunchable : MonoBehaviour
+{
+    
+}
