@@ -116,6 +116,15 @@ public class GameController : SceneSingleton<GameController>
 
     private void SetCharacterAnimations(bool in_success)
     {
+        var state = in_success ? AnimationComponent.AnimationState.IDLE : AnimationComponent.AnimationState.DIE;
+        foreach (var character in m_characters)
+        {
+            var animation = character.GetComponent<AnimationComponent>();
+            if (animation != null)
+            {
+                animation.SetAnimationState(state);
+            }
+        }
     }
 
     /// <summary>
