@@ -36,8 +36,15 @@ public class MovingCharacterController : MonoBehaviour
 		m_airStunned = true;
 	}
 
+	/// <summary>
+	/// Landing ends the stun, and the character stands where it lands.
+	/// </summary>
 	void OnCollisionEnter(Collision in_collision)
 	{
-		m_airStunned = false;
+		if (m_airStunned)
+		{
+			m_airStunned = false;
+			Move(Vector3.zero);
+		}
 	}
 }

@@ -52,8 +52,8 @@ public static class Level
 
 		GameObject seeSaw = MakeBox("SeeSaw", null, new Vector3(-10.0f, 0.5f, -10.0f), new Vector3(3.0f, 1.0f, 6.0f), true);
 		seeSaw.AddComponent<SeeSaw>();
-		Make("Plank", seeSaw);
-		MakeBox("Seat", seeSaw, new Vector3(-10.0f, 0.5f, -12.0f), new Vector3(1.2f, 1.0f, 1.2f), true).AddComponent<SeeSawSeat>();
+		Make("Plank", seeSaw).transform.localPosition = Vector3.zero;
+		MakeBox("Seat", seeSaw, new Vector3(-10.0f, 1.5f, -12.0f), new Vector3(1.2f, 2.0f, 1.2f), true).AddComponent<SeeSawSeat>();
 
 		MakeBox("PushableObject", null, new Vector3(10.0f, 0.5f, -10.0f), Vector3.one, false).AddComponent<PushableObject>();
 	}

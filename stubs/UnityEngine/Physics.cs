@@ -212,7 +212,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A body that is not kinematic leaves a collider with no body, losing its velocity along the normal.
+		/// A body that is not kinematic leaves a collider with no body, losing its velocity into it.
 		/// </summary>
 		private static void PushOut(Collider in_a, Collider in_b, Vector3 in_normal, float in_depth)
 		{
@@ -223,7 +223,7 @@ namespace UnityEngine
 			{
 				Vector3 normal = moved == a ? in_normal : -in_normal;
 				moved.transform.position += normal * in_depth;
-				moved.velocity -= normal * Vector3.Dot(moved.velocity, normal);
+				moved.velocity -= normal * System.Math.Min(Vector3.Dot(moved.velocity, normal), 0.0f);
 			}
 		}
 
