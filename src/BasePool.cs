@@ -137,6 +137,7 @@ public abstract class BasePool : MonoBehaviour
 		//Reset the asset properties
 		in_itemToReturn.Reset(m_idlePosition);
 
+		m_usedObjects = new Queue<PooledGameObject>(System.Linq.Enumerable.Where(m_usedObjects, item => item != in_itemToReturn));
 		m_freeObjects.Push(in_itemToReturn);
 	}
 }

@@ -108,9 +108,12 @@ public class PoolTests
 	public void WithNoneFreeEachPolicyRecyclesExpandsOrGivesNone()
 	{
 		PooledGameObject first = Take("Recycled");
-		Take("Recycled");
+		PooledGameObject second = Take("Recycled");
 		Assert.Same(first, Take("Recycled"));
 		Assert.Equal(1, first.GetComponent<PoolProbe>().m_releases);
+		second.ReturnToPool();
+		Assert.Same(second, Take("Recycled"));
+		Assert.Same(first, Take("Recycled"));
 
 		PooledGameObject[] taken = Enumerable.Range(0, 9).Select(i => Take("Expanding")).ToArray();
 		Assert.Equal(9, taken.Distinct().Count());

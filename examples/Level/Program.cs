@@ -36,11 +36,11 @@ while ((line = Console.ReadLine()) != null)
 		case "swap":
 			GameController.GetInstance().SwapActiveCharacter();
 			break;
-		case "axis" when words.Length == 3:
-			Input.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
+		case "axis" when words.Length == 3 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
+			Input.SetAxis(words[1], value);
 			break;
-		case "step" when words.Length == 2:
-			Step(int.Parse(words[1]));
+		case "step" when words.Length == 2 && int.TryParse(words[1], out int frames):
+			Step(frames);
 			break;
 		case "show" when words.Length == 2:
 			GameObject shown;
