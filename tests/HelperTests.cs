@@ -15,7 +15,7 @@ public class HelperTests
 		Assert.Equal("1d 2hrs", StringUtils.GetFormattedTimeStringWithFidelity(93784, 2));
 		Assert.Equal("1hrs 0min 5sec", StringUtils.GetFormattedTimeStringWithFidelity(3605, 3));
 		StringBuilder builder = new StringBuilder("text");
-		builder.Clear();
+		StringUtils.Clear(builder);
 		Assert.Equal(0, builder.Length);
 	}
 
