@@ -14,7 +14,7 @@ public class PoolsManagerPool : BasePool
 	}
 
 	/// <summary>
-	/// Growth factor for EXPAND; 8 items become floor(8 * 1.25) = 10. Sizes below 4 never grow.
+	/// Growth factor for EXPAND; 8 items become floor(8 * 1.25) = 10. Sizes below 4 grow by one.
 	/// </summary>
 	private const float k_expandRatio = 1.25f;
 
@@ -46,7 +46,7 @@ public class PoolsManagerPool : BasePool
 					break;
 				case PoolsManagerPool.PoolPolicy.EXPAND:
 					//Expand the pool - if all items are in use and we need to expand
-					m_pool.Capacity = Mathf.FloorToInt( m_pool.Capacity * k_expandRatio );
+					m_pool.Capacity = Mathf.Max( m_pool.Capacity + 1, Mathf.FloorToInt( m_pool.Capacity * k_expandRatio ) );
 
 					for( int i = m_pool.Count; i < m_pool.Capacity; i++ )
 					{

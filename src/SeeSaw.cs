@@ -39,13 +39,24 @@ public class SeeSaw : MonoBehaviour
 		}
 	}
 
+	void OnTriggerExit(Collider in_collider)
+	{
+		// Once the player is launched, the launcher leaving the trigger tilts the plank back and makes
+		// the seesaw ready for the next launch.
+		if (in_collider.gameObject.GetComponent<SeeSawLauncher>() != null && m_state == State.PLAYER_IN_FLIGHT)
+		{
+			m_state = State.IDLE;
+			m_plank.transform.DOLocalRotate(new Vector3(m_maxPlankRotation, 0f, 0f), 0.2f);
+		}
+	}
+
 	void TryLaunch()
 	{
 		Maybe<GameObject> seatedMaybe = m_seat.GetSeatedPayer();
 		if (seatedMaybe.HasValue())
 		{
-			// The state is set to FIRING here and is never set back in this class, so each SeeSaw
-			// launches at most once.
+			// The state stays FIRING until the player is launched, and is IDLE again only once the
+			// launcher has left.
 			m_state = State.FIRING;
 			m_launchedPlayer = seatedMaybe.GetValue();
 			MovePlayerToSeat();
@@ -77,6 +88,7 @@ public class SeeSaw : MonoBehaviour
 
 	private void LaunchPlayerToTarget()
 	{
+		m_state = State.PLAYER_IN_FLIGHT;
 		// The parent and collisions are restored before the velocity is set, so the launched
 		// player can hit things in flight.
 		m_launchedPlayer.transform.SetParent(m_parentToReturnTo);

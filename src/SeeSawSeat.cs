@@ -10,9 +10,16 @@ public class SeeSawSeat : MonoBehaviour
 	{
 		if (in_collider.gameObject.GetComponent<SeeSawLaunchable>() != null) 
 		{
-			// The last qualifying object to stay in the trigger is recorded, and it is never
-			// cleared when that object leaves.
+			// The last qualifying object to stay in the trigger is recorded until it leaves.
 			m_seatedObject = in_collider.gameObject;
+		}
+	}
+
+	void OnTriggerExit(Collider in_collider)
+	{
+		if (in_collider.gameObject == m_seatedObject)
+		{
+			m_seatedObject = null;
 		}
 	}
 

@@ -11,9 +11,8 @@ public class SlideablePlatform : ReactableToy
 	public override void Awake() 
 	{
 		base.Awake();
-		// Position is set in world space but the tween targets a local position, so the two agree
-		// only when the parent has no offset.
-		transform.position = startPosition;
+		// Both positions are local to the parent, as the tween's target is.
+		transform.localPosition = startPosition;
 		// The tween is built paused here and played on reaction.
 		positionTween = transform.DOLocalMove(endPosition, transitionTime).Pause();
 	}

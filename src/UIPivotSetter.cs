@@ -41,8 +41,8 @@ public class UIPivotSetter : MonoBehaviour
 
 		if( m_image != null )
 		{
-			// Saved because changing the pivot shifts the rect; restoring afterwards keeps it in
-			// place.
+			// Changing the pivot keeps the local position and so shifts the rect; moving the local
+			// position by the pivot's shift keeps the rect in place.
 			Vector3 currentLocalPosition = m_rectTransform.localPosition;
 
 			Vector2 newPivot = Vector2.zero;
@@ -55,8 +55,9 @@ public class UIPivotSetter : MonoBehaviour
 			// Converts pixel pivot to normalised; pivot (32,16) in a 64x64 rect gives (0.5,0.25).
 			newPivot.x = sprite.pivot.x / sprite.rect.width;
 			newPivot.y = sprite.pivot.y / sprite.rect.height;
+			Vector2 pivotShift = newPivot - m_rectTransform.pivot;
 			m_rectTransform.pivot = newPivot;
-			m_rectTransform.localPosition = currentLocalPosition;
+			m_rectTransform.localPosition = currentLocalPosition + new Vector3(pivotShift.x * m_rectTransform.rect.width, pivotShift.y * m_rectTransform.rect.height, 0f);
 		}
 
 	}

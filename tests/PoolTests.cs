@@ -56,6 +56,7 @@ public class PoolTests
 			{
 				Initialiser("Recycled", 2, PoolsManagerPool.PoolPolicy.RECYCLE),
 				Initialiser("Expanding", 8, PoolsManagerPool.PoolPolicy.EXPAND),
+				Initialiser("Small", 2, PoolsManagerPool.PoolPolicy.EXPAND),
 				Initialiser("Fixed", 1, PoolsManagerPool.PoolPolicy.NONE)
 			};
 		});
@@ -118,6 +119,7 @@ public class PoolTests
 		PooledGameObject[] taken = Enumerable.Range(0, 9).Select(i => Take("Expanding")).ToArray();
 		Assert.Equal(9, taken.Distinct().Count());
 		Assert.Equal(10, Pool("Expanding").transform.childCount);
+		Assert.Equal(3, Enumerable.Range(0, 3).Select(i => Take("Small")).Distinct().Count(item => item != null));
 
 		Assert.NotNull(Take("Fixed"));
 		Assert.False(Pool("Fixed").GetPooledObject("Taken", Vector3.one, Vector3.zero, Vector3.one).HasValue());

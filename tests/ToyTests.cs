@@ -64,9 +64,17 @@ public class ToyTests
 	[Fact]
 	public void TheButtonHidesItsHideableAndSlidesItsPlatformOnce()
 	{
+		// The platform stands on a shelf 2 up: its positions are the shelf's own.
+		Play.Load(in_level =>
+		{
+			Level.Build(in_level);
+			GameObject shelf = new GameObject("Shelf");
+			shelf.transform.position = new Vector3(0.0f, 2.0f, 0.0f);
+			Play.Get("SlideablePlatform").transform.SetParent(shelf.transform);
+		});
 		GameObject platform = Play.Get("SlideablePlatform");
-		Play.Near(new Vector3(10.0f, 0.1f, 4.0f), platform.transform.position);
-		m_little.transform.position = new Vector3(9.0f, 0.5f, 0.0f);
+		Play.Near(new Vector3(10.0f, 2.1f, 4.0f), platform.transform.position);
+		Play.Get("Little").transform.position = new Vector3(9.0f, 0.5f, 0.0f);
 		Play.Step(2);
 
 		Assert.False(Play.Get("HideableObject").activeSelf);
@@ -74,7 +82,7 @@ public class ToyTests
 		Play.Step(60);
 		Assert.InRange(platform.transform.position.x, 12.0f, 15.5f);
 		Play.Step(120);
-		Play.Near(new Vector3(16.0f, 0.1f, 4.0f), platform.transform.position, 1e-4f);
+		Play.Near(new Vector3(16.0f, 2.1f, 4.0f), platform.transform.position, 1e-4f);
 		Assert.Equal(new[] { "SLIDE", "BUTTON" }, Play.Sounds());
 	}
 
@@ -82,6 +90,10 @@ public class ToyTests
 	public void ALauncherEnteringTheSeeSawLaunchesTheSeatedOneAirStunnedUntilItLands()
 	{
 		GameObject plank = Play.Get("Plank");
+		m_little.transform.position = new Vector3(-10.0f, 0.5f, -12.0f);
+		Play.Step(2);
+		m_little.transform.position = new Vector3(-1.0f, 0.5f, 0.0f);
+		Play.Step(2);
 		m_big.transform.position = new Vector3(-10.0f, 0.5f, -6.6f);
 		Play.Step(30);
 		Assert.Empty(Play.Sounds());
@@ -111,6 +123,15 @@ public class ToyTests
 		Play.Step(80);
 		Play.Near(new Vector3(5.0f, 0.0f, 0.0f), m_little.GetComponent<Rigidbody>().velocity);
 		Assert.True(m_little.transform.position.z > -4.0f);
+
+		m_big.transform.position = new Vector3(-10.0f, 0.5f, 0.0f);
+		Input.SetAxis("Horizontal", 0.0f);
+		m_little.transform.position = new Vector3(-10.0f, 0.5f, -12.0f);
+		Play.Step(20);
+		Assert.Equal(20.0f, plank.transform.localRotation.eulerAngles.x, 3);
+		m_big.transform.position = new Vector3(-10.0f, 0.5f, -6.6f);
+		Play.Step(30);
+		Assert.Equal(new[] { "SEESAW", "LAUNCH", "SEESAW", "LAUNCH" }, Play.Sounds());
 	}
 
 	[Fact]

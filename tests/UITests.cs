@@ -40,7 +40,8 @@ public class UITests
 		Assert.Equal("wide", image.sprite.name);
 		Assert.Equal(new Vector2(64.0f, 32.0f), rect.sizeDelta);
 		Assert.Equal(new Vector2(0.5f, 0.5f), rect.pivot);
-		Play.Near(new Vector3(3.0f, 4.0f, 0.0f), rect.localPosition);
+		// The rect stays in place: its corner at (3, 4) is now half its size from the pivot.
+		Play.Near(new Vector3(35.0f, 20.0f, 0.0f), rect.localPosition);
 
 		m_spriteSetter.SetSprite("square");
 		Assert.Equal(new Vector2(16.0f, 16.0f), rect.sizeDelta);

@@ -21,6 +21,11 @@ namespace UnityEngine
 		public static Vector2 up { get { return new Vector2(0.0f, 1.0f); } }
 		public static Vector2 down { get { return new Vector2(0.0f, -1.0f); } }
 
+		public static Vector2 operator -(Vector2 in_a, Vector2 in_b)
+		{
+			return new Vector2(in_a.x - in_b.x, in_a.y - in_b.y);
+		}
+
 		public override string ToString()
 		{
 			return string.Format("({0:F2}, {1:F2})", x, y);
@@ -245,6 +250,11 @@ namespace UnityEngine
 		public static int FloorToInt(float in_value)
 		{
 			return (int)Math.Floor(in_value);
+		}
+
+		public static int Max(int in_a, int in_b)
+		{
+			return Math.Max(in_a, in_b);
 		}
 
 		public static int Clamp(int in_value, int in_min, int in_max)

@@ -124,5 +124,13 @@ namespace UnityEngine
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 
 		public Vector2 sizeDelta { get; set; } = new Vector2(100.0f, 100.0f);
+
+		/// <summary>
+		/// The rect around the pivot; the anchors here are a point, so its size is sizeDelta.
+		/// </summary>
+		public Rect rect
+		{
+			get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+		}
 	}
 }
