@@ -52,7 +52,7 @@ public class SeeSaw : MonoBehaviour
 
 	void TryLaunch()
 	{
-		Maybe<GameObject> seatedMaybe = m_seat.GetSeatedPayer();
+		Maybe<GameObject> seatedMaybe = m_seat.GetSeatedPlayer();
 		if (seatedMaybe.HasValue())
 		{
 			// The state stays FIRING until the player is launched, and is IDLE again only once the

@@ -23,7 +23,7 @@ public class SeeSawSeat : MonoBehaviour
 		}
 	}
 
-	public Maybe<GameObject> GetSeatedPayer()
+	public Maybe<GameObject> GetSeatedPlayer()
 	{
 		return m_seatedObject.ToMaybe();
 	} 

@@ -18,7 +18,7 @@ public class UISpriteSetter : MonoBehaviour
 	public bool m_setNativeSize;
 
 	private Image m_image;
-	private bool m_initilaised;
+	private bool m_initialised;
 	#endregion
 
 	#region unity methods
@@ -26,11 +26,11 @@ public class UISpriteSetter : MonoBehaviour
 	{
 		// Refresh calls Awake directly because another script can call SetSprite before Unity has
 		// run Awake. This guard keeps the Image from being fetched twice.
-		if( !m_initilaised )
+		if( !m_initialised )
 		{
 			// get the image
 			m_image = GetComponent< Image >();
-			m_initilaised = true;
+			m_initialised = true;
 		}
 	}
 
