@@ -31,34 +31,34 @@ public class PoolsManager : RoomSystem
 	[Tooltip("What pools do I make on initialisation?")]
 	public PoolInitialiser[] m_poolInitialisers = null;
 
-	private Dictionary<string, PoolsManagerPool> m_lootObjectPools = null;
+	private Dictionary<string, PoolsManagerPool> m_objectPools = null;
 
 	public override void RoomStart()
 	{
-		m_lootObjectPools = new Dictionary<string, PoolsManagerPool>();
+		m_objectPools = new Dictionary<string, PoolsManagerPool>();
 
 		PopulatePoolsDictionary();
 	}
 
 	private void PopulatePoolsDictionary()
 	{
-		m_lootObjectPools.Clear();
+		m_objectPools.Clear();
 
 		Object emptyPool = Resources.Load( k_emptyPoolPrefabName );
 
 		// Pools are built synchronously here, so all instances are created in this frame.
 		for( int i = 0; i < m_poolInitialisers.Length; i++ )
 		{
-			PoolInitialiser currentLoot = m_poolInitialisers[i];
+			PoolInitialiser currentInitialiser = m_poolInitialisers[i];
 
 			GameObject newPool = Instantiate( emptyPool ) as GameObject;
 			newPool.transform.SetParent( transform );
-			newPool.name = currentLoot.m_name;
-			var lootPool = newPool.GetComponent<PoolsManagerPool>();
+			newPool.name = currentInitialiser.m_name;
+			var objectPool = newPool.GetComponent<PoolsManagerPool>();
 
-			lootPool.RequestPoolCreation( currentLoot.m_poolPolicy, currentLoot.m_size, currentLoot.m_population );
+			objectPool.RequestPoolCreation( currentInitialiser.m_poolPolicy, currentInitialiser.m_size, currentInitialiser.m_population );
 			// Duplicate pool names throw from Dictionary.Add.
-			m_lootObjectPools.Add( currentLoot.m_name, lootPool );
+			m_objectPools.Add( currentInitialiser.m_name, objectPool );
 		}
 	}
 
@@ -69,7 +69,7 @@ public class PoolsManager : RoomSystem
 	public Maybe<PoolsManagerPool> TryGetPool( string in_key )
 	{
 		PoolsManagerPool pool = null;
-		m_lootObjectPools.TryGetValue( in_key, out pool );
+		m_objectPools.TryGetValue( in_key, out pool );
 		if( pool != null )
 		{
 			return Maybe<PoolsManagerPool>.Some( pool );
