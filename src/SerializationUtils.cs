@@ -23,7 +23,7 @@ public static class SerializationUtils
 	public static Vector3 DeserializeVector3( ref BinaryFormatter in_bf, ref FileStream in_fs )
 	{
 		SerialVec3 vec = (SerialVec3)in_bf.Deserialize( in_fs );
-		return ( Vector3 )vec;
+		return vec;
 	}
 
 	///<summary>
@@ -61,8 +61,8 @@ public static class SerializationUtils
 	public static void SerializeBounds( ref Bounds in_bounds, ref BinaryFormatter in_bf, ref FileStream in_fs )
 	{
 		// write the bounds center and size individually using sertail vectors
-		Vector3 center = new Vector3 (in_bounds.center.x, in_bounds.center.y, in_bounds.center.z);
-		Vector3 size = new Vector3 (in_bounds.size.x, in_bounds.size.y, in_bounds.size.z);
+		Vector3 center = in_bounds.center;
+		Vector3 size = in_bounds.size;
 		// The centre is written before the size, and DeserializeBounds reads them in that order.
 		SerializeVector3(ref center, ref in_bf, ref in_fs );
 		SerializeVector3(ref size, ref in_bf, ref in_fs );
